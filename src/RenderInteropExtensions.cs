@@ -155,7 +155,7 @@ namespace Autodesk.Navisworks.Api.Interop
 				// light tool's singleton rather than to an element class, so it calls no GetClass
 				// and passes no trailing flag.
 				NavisInternal::ApiImplementation.EventStateWatcher.Add(
-					ref m_light_item_selected_changing,
+					ref m_light_item_selected_changed,
 					value,
 					NAPI::Application.MainDocument,
 					LcReLightTool.Instance().GetSelectedLightChangedEvent());
@@ -163,7 +163,7 @@ namespace Autodesk.Navisworks.Api.Interop
 			remove
 			{
 				NavisInternal::ApiImplementation.EventStateWatcher.Remove(
-					ref m_light_item_selected_changing, value);
+					ref m_light_item_selected_changed, value);
 			}
 		}
 
@@ -287,11 +287,7 @@ namespace Autodesk.Navisworks.Api.Interop
 		private static NavisInternal::ApiImplementation.EventStateWatcher m_tonemapping_element_changing = null;
 		private static NavisInternal::ApiImplementation.SavedItemEventStateWatcher m_render_setting_element_changed = null;
 		private static NavisInternal::ApiImplementation.EventStateWatcher m_render_setting_element_changing = null;
-		/// <summary>
-		/// The field name says changing, but it backs LightItemSelectedChanged; renaming it needs
-		/// the add and remove of that event changed together.
-		/// </summary>
-		private static NavisInternal::ApiImplementation.EventStateWatcher m_light_item_selected_changing = null;
+		private static NavisInternal::ApiImplementation.EventStateWatcher m_light_item_selected_changed = null;
 		private static NavisInternal::ApiImplementation.EventStateWatcher m_ray_trace_onfail = null;
 		private static NavisInternal::ApiImplementation.SavedItemEventStateWatcher m_texturespace_element_changed = null;
 		private static NavisInternal::ApiImplementation.EventStateWatcher m_texturespace_element_changing = null;
